@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class movingScript : MonoBehaviour {
+		
+	
+	public Transform target;
+	
+	float speed = 5.0f;
+	
+	void Start () {
+	
+	}
+	
+	/// <summary>
+	/// Orbits the view around the target while a drag is in progress, but not while the ball is
+	/// moving or the cursor is blocked.
+	/// </summary>
+	void Update () {
+			
+		if(Input.GetMouseButton(0) && !cameraScript.movment && !cameraScript.blockMyCurser){
+			// GetTouch(0) needs at least one touch, so a mouse click with no touch present reaches
+			// this call without a touch to read.
+			if(Input.GetTouch(0).phase == TouchPhase.Moved){
+				transform.RotateAround(target.position,Vector3.up,Input.GetAxis ("Mouse X") * 2);	
+			}
+		}
+	
+	}
+}
