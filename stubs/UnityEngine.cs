@@ -263,7 +263,9 @@ namespace UnityEngine {
 			Send("Awake");
 		}
 
-		public static void Frame() {
+		/// <summary>One frame; the host's messages arrive where physics reports, after the fixed step.
+		/// A tap gets an event pass of OnGUI before the pass that draws.</summary>
+		public static void Frame(Action messages = null) {
 			foreach (MonoBehaviour b in Scripts().Where(b => !b.started)) {
 				b.started = true;
 				Call(b, "Start", null);
@@ -275,19 +277,21 @@ namespace UnityEngine {
 					r.velocity = r.velocity * Math.Max(0, 1 - r.drag * Time.deltaTime);
 				}
 			}
+			if (messages != null) messages();
 			time += Time.deltaTime;
 			foreach (var due in invokes.Where(i => i.Item3 <= time).ToList()) {
 				invokes.Remove(due);
 				Call(due.Item1, due.Item2, null);
 			}
 			Send("Update");
+			if (GUI.tap != null) Send("OnGUI");
+			GUI.tap = null;
 			GUI.drawn.Clear();
 			Send("OnGUI");
 			Input.mouseButton = false;
 			Input.mouseX = 0;
 			Input.keyDown = null;
 			Input.touches = new Touch[0];
-			GUI.tap = null;
 			if (Application.next != null) {
 				int level = Application.next.Value;
 				Application.next = null;
