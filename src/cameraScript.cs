@@ -280,9 +280,9 @@ public class cameraScript : MonoBehaviour {
 		GUI.Label(new Rect(30,40,250,80),"STROKES",labelStyle); // strokes
 		GUI.Label(new Rect(110,98,250,80),string.Empty+shooterScript.TotalStokes,labelStyle);
 		GUI.Label(new Rect(1125,40,250,80),"TIME",labelStyle);// level time
-		// The minutes field is always prefixed with "0", and seconds are not padded, so 65 seconds
-		// shows as "01:5".
-		GUI.Label(new Rect(1120,98,250,80),"0"+minutes + ":" +seconds ,labelStyle);//time
+		// The minutes field is always prefixed with "0", and seconds take two digits, so 65 seconds
+		// shows as "01:05".
+		GUI.Label(new Rect(1120,98,250,80),"0"+minutes + ":" +seconds.ToString("00") ,labelStyle);//time
 	
 		// Hidden once the game is over so pause cannot cover the game-over screen.
 		if (!gmeOverBool && GUI.Button(new Rect(20,650,90,107),string.Empty,myskin.customStyles[2]))// pause game
@@ -328,19 +328,18 @@ public class cameraScript : MonoBehaviour {
 			gmeOverBool = true;
 			Time.timeScale=0;
 			
-			// This block runs on every OnGUI call while over, so the flag keeps the ad to one
-			// showing per level.
+			// This block runs on every OnGUI call while over, so the flag keeps the ad and the
+			// failure sound to one per level.
 			if(!isGameOverAd){
 				Debug.Log("level fail ad");
 				AdsManager.SharedObject().ShowUnityADS();
 				AdsManager.SharedObject().ShowBanner();
 				isGameOverAd=true;
-			}
 			
-			// The failure sound has no such guard and is played again on each OnGUI call.
 			if(PlayerPrefs.GetInt("sound")==0) {
 			
 			 	audio.PlayOneShot(levelFailure);
+			}
 			}
 		}
 		if(gmeOverBool && !gamePauseButton)

@@ -136,10 +136,10 @@ public class shooterScript : MonoBehaviour {
 		
 		// Weak charges are snapped down: up to 1.3 becomes 0.2, and above 1.3 up to 1.7 becomes
 		// 0.8.
-		if(pressButtonForce <= 1.7f){
+		if(pressButtonForce > 1.3f && pressButtonForce <= 1.7f){
 			pressButtonForce = .8f;	
 		}
-		if(pressButtonForce <= 1.3f){
+		else if(pressButtonForce <= 1.3f){
 			pressButtonForce = .2f;	
 		}
 		
