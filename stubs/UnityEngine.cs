@@ -30,7 +30,7 @@ namespace UnityEngine {
 		}
 		/// <summary>Awake waits for the scene load, so that the host sets the fields first.</summary>
 		public T AddComponent<T>() where T : Component, new() {
-			T c = new T { gameObject = this, name = name };
+			T c = new T { gameObject = this };
 			components.Add(c);
 			return c;
 		}
