@@ -37,9 +37,9 @@ namespace UnityEngine {
 		public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
 		public void SetActive(bool value) { activeSelf = value; }
 		public static GameObject FindWithTag(string tag) { return Engine.objects.Find(o => o.tag == tag); }
-		/// <summary>Calls the method on every script of the object, with value where it takes one.</summary>
+		/// <summary>Calls the method on every script of an active object, with value where it takes one.</summary>
 		public void SendMessage(string methodName, object value) {
-			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, methodName, value);
+			if (activeSelf) foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, methodName, value);
 		}
 	}
 
