@@ -18,6 +18,7 @@ static class Program {
 			string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (a.Length == 0) continue;
 			Console.WriteLine("> " + line);
+			Action messages = null;
 			switch (a[0]) {
 			case "tap":
 				Touch(a, TouchPhase.Began);
@@ -32,9 +33,8 @@ static class Program {
 				break;
 			case "send":
 				GameObject receiver = Engine.objects.Find(o => o.name == a[1]);
-				Engine.Frame(() => receiver.SendMessage(a[2], new Collision()));
-				Show();
-				continue;
+				messages = () => receiver.SendMessage(a[2], new Collision());
+				break;
 			case "wait":
 				for (int i = 1; i < Math.Round(float.Parse(a[1]) / Time.fixedDeltaTime) && !Engine.quit; i++) Engine.Frame();
 				break;
@@ -42,7 +42,7 @@ static class Program {
 				Console.WriteLine("commands: tap X Y | drag X Y DX | back | send OBJECT MESSAGE | wait SECONDS");
 				continue;
 			}
-			Engine.Frame();
+			Engine.Frame(messages);
 			Show();
 		}
 	}
