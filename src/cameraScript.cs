@@ -284,8 +284,9 @@ public class cameraScript : MonoBehaviour {
 		// shows as "01:05".
 		GUI.Label(new Rect(1120,98,250,80),"0"+minutes + ":" +seconds.ToString("00") ,labelStyle);//time
 	
-		// Hidden once the game is over so pause cannot cover the game-over screen.
-		if (!gmeOverBool && GUI.Button(new Rect(20,650,90,107),string.Empty,myskin.customStyles[2]))// pause game
+		// Hidden once the game is over so pause cannot cover the game-over screen, and while paused so
+		// a second press cannot leave the game frozen with the menu gone.
+		if (!gmeOverBool && !gamePauseButton && GUI.Button(new Rect(20,650,90,107),string.Empty,myskin.customStyles[2]))// pause game
 		{Time.timeScale=0;
 			print("pause button ad");
 			AdsManager.SharedObject().ShowUnityADS();

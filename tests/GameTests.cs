@@ -148,19 +148,20 @@ public class GameTests {
 
 	[Fact]
 	public void PauseStopsTheGameUntilContinueAndRetryOrQuitLeaveIt() {
-		string[] r = Run(Play, Level1, "wait 1", Pause, "wait 1", Continue, "back", "back", Pause, PauseRetry, "wait 0.02", Pause, PauseQuit, "wait 0.02");
+		string[] r = Run(Play, Level1, "wait 1", Pause, Pause, "wait 1", Continue, "back", "back", Pause, PauseRetry, "wait 0.02", Pause, PauseQuit, "wait 0.02");
 		Assert.Contains("log: pause button ad\nad: ShowUnityADS\nad: ShowBanner", r[4]);
 		Assert.Contains("texture LevelPausedTexture", r[4]);
-		Assert.Contains("label \"01:58\"", r[5]);
-		Assert.Contains("ad: HideBanner", r[6]);
-		Assert.DoesNotContain("LevelPausedTexture", r[6]);
-		Assert.Contains("ad: ShowUnityADS\nad: ShowBanner", r[7]);
-		Assert.Contains("texture LevelPausedTexture", r[7]);
-		Assert.Contains("ad: HideBanner", r[8]);
-		Assert.Contains("load: level1", r[10]);
-		Assert.Contains("label \"01:59\"", r[11]);
-		Assert.Contains("load: mainMenu", r[13]);
-		Assert.Contains("button 6 ", r[14]);
+		Assert.Contains("texture LevelPausedTexture", r[5]);
+		Assert.Contains("label \"01:58\"", r[6]);
+		Assert.Contains("ad: HideBanner", r[7]);
+		Assert.DoesNotContain("LevelPausedTexture", r[7]);
+		Assert.Contains("ad: ShowUnityADS\nad: ShowBanner", r[8]);
+		Assert.Contains("texture LevelPausedTexture", r[8]);
+		Assert.Contains("ad: HideBanner", r[9]);
+		Assert.Contains("load: level1", r[11]);
+		Assert.Contains("label \"01:59\"", r[12]);
+		Assert.Contains("load: mainMenu", r[14]);
+		Assert.Contains("button 6 ", r[15]);
 	}
 
 	[Fact]
