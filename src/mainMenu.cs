@@ -49,7 +49,9 @@ public class mainMenu : MonoBehaviour {
 		style.fontSize = 45;
 		// Each screen is a separate if rather than else-if, so a button that changes ScreenNo lets
 		// the next block draw in the same OnGUI pass.
-		if(ScreenNo == 0){
+		// The main screen is left out under the quit prompt, which covers it, so its buttons cannot
+		// claim a tap meant for the prompt's.
+		if(ScreenNo == 0 && !IsQuit){
 			
 			GUI.DrawTexture(new Rect(0,0,1280,800),background);
 			

@@ -10,7 +10,7 @@ using Xunit;
 /// commands a player types; taps are in the 1280x800 screen's pixels from the top left.</summary>
 public class GameTests {
 	const string Play = "tap 500 300", Level1 = "tap 200 300", Level2 = "tap 400 300", Level3 = "tap 600 300";
-	const string Music = "tap 300 560", Sound = "tap 600 600", Info = "tap 1000 600", Yes = "tap 300 400", No = "tap 1000 380";
+	const string Music = "tap 300 560", Sound = "tap 600 600", Info = "tap 1000 600", Yes = "tap 500 400", No = "tap 900 400";
 	const string LeftArrow = "tap 250 650", RightArrow = "tap 950 650", BackButton = "tap 600 650";
 	const string Pause = "tap 60 700", Continue = "tap 1000 500", PauseRetry = "tap 600 500", PauseQuit = "tap 300 500";
 	const string OverQuit = "tap 450 480", OverRetry = "tap 750 480";
@@ -89,6 +89,7 @@ public class GameTests {
 		Assert.DoesNotContain("button 41 ", r[4]);
 		Assert.Contains("texture quitttt", r[5]);
 		Assert.DoesNotContain("texture quitttt", r[6]);
+		Assert.Contains("button 6 ", r[6]);
 		Assert.Contains("texture quitttt", r[7]);
 		Assert.Equal(9, r.Length);
 	}
