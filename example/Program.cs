@@ -25,7 +25,9 @@ static class Program {
 				GUI.tap = new Vector3(float.Parse(a[1]), float.Parse(a[2]), 0);
 				break;
 			case "drag":
+			case "mouse":
 				Touch(a, TouchPhase.Moved);
+				if (a[0] == "mouse") Input.touches = new Touch[0];
 				Input.mouseX = float.Parse(a[3]);
 				break;
 			case "back":
@@ -39,7 +41,7 @@ static class Program {
 				for (int i = 1; i < Math.Round(float.Parse(a[1]) / Time.fixedDeltaTime) && !Engine.quit; i++) Engine.Frame();
 				break;
 			default:
-				Console.WriteLine("commands: tap X Y | drag X Y DX | back | send OBJECT MESSAGE | wait SECONDS");
+				Console.WriteLine("commands: tap X Y | drag X Y DX | mouse X Y DX | back | send OBJECT MESSAGE | wait SECONDS");
 				continue;
 			}
 			Engine.Frame(messages);

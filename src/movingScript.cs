@@ -18,9 +18,8 @@ public class movingScript : MonoBehaviour {
 	void Update () {
 			
 		if(Input.GetMouseButton(0) && !cameraScript.movment && !cameraScript.blockMyCurser){
-			// GetTouch(0) needs at least one touch, so a mouse click with no touch present reaches
-			// this call without a touch to read.
-			if(Input.GetTouch(0).phase == TouchPhase.Moved){
+			// A mouse drag has no touch to read, so it turns by the mouse alone.
+			if(Input.touchCount == 0 || Input.GetTouch(0).phase == TouchPhase.Moved){
 				transform.RotateAround(target.position,Vector3.up,Input.GetAxis ("Mouse X") * 2);	
 			}
 		}

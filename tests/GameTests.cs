@@ -202,8 +202,9 @@ public class GameTests {
 
 	[Fact]
 	public void MovingScriptTurnsTheAimArrowAboutTheBall() {
-		string[] r = Run(Play, Level1, "wait 0.02", "drag 1100 300 15");
+		string[] r = Run(Play, Level1, "wait 0.02", "drag 1100 300 15", "mouse 1100 300 15");
 		Assert.Equal(new[] { 1f, 0, 1.73f, 30, 1 }, At(r[4], "arrow"));
 		Assert.Equal(0, At(r[4], "camera")[3]);
+		Assert.Equal(60, At(r[5], "arrow")[3]);
 	}
 }
