@@ -385,10 +385,13 @@ public class cameraScript : MonoBehaviour {
 				
 			}
 			
-			// Stops the countdown so the score taken below stays fixed while the screen is shown.
-			gameEnded = true;
+			// The score is taken and the best saved once; gameEnded then stops the countdown so both
+			// stay fixed while the screen is shown.
+			if(!gameEnded){
 			Gamescore = Mathf.Floor(GameTime);
 			highScoreFinder();
+			}
+			gameEnded = true;
 			
 			GUI.Label(new Rect(460,290,340,80),"SCORE: " + Gamescore,labelStyle2); // textext 
 			GUI.Label(new Rect(460,240,340,80),"HIGHSCORE: " + highScore,labelStyle2);// textext(high score)

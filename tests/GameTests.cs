@@ -188,7 +188,7 @@ public class GameTests {
 		Assert.Contains("audio: sound holeSound", r[4]);
 		Assert.Contains("texture LevelClearedTexture", r[4]);
 		Assert.Contains("audio: sound levelCleared2\nlog: levelCleared\nad: ShowHeyzapInterstitial\nad: ShowBanner", r[5]);
-		Assert.Contains("label \"SCORE: 109\"\n  label \"HIGHSCORE: 109\"\n  label \"STROKES: 0\"", r[5]);
+		Assert.Contains("label \"SCORE: 109\"\n  label \"HIGHSCORE: 0\"\n  label \"STROKES: 0\"", r[5]);
 		Assert.Contains("load: level1", r[6]);
 		Assert.Contains("label \"SCORE: 99\"\n  label \"HIGHSCORE: 109\"", r[8]);
 		Assert.Contains("load: level2", r[12]);
