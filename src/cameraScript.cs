@@ -502,7 +502,7 @@ public class cameraScript : MonoBehaviour {
         
         // Places the camera distance units behind the ball along its current yaw.
         pos -= currentRotation * Vector3.forward * distance;
-        pos.y = wantedRotationAngle;
+        pos.y = currentHeight;
         transform.position = pos;
             
         transform.LookAt(target);
