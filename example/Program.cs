@@ -83,7 +83,7 @@ static class Program {
 			GameObject ball = Make("ball", 0, 0), pointer = Make("pointer", 0, 2), arrow = Make("arrow", 0, 2);
 			GameObject camera = Make("camera", 0, -12), slider = Make("slider", -6, 0);
 			camera.tag = "MainCamera";
-			camera.transform.position = new Vector3(0, 5, -12);
+			camera.transform.position.y = 5;
 			Rigidbody body = ball.AddComponent<Rigidbody>();
 			body.mass = 20;
 			body.drag = .5f;
