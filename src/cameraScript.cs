@@ -17,7 +17,7 @@ public class cameraScript : MonoBehaviour {
 	/// <summary>
 	/// Top-right 200x200 pixel area; while the pointer is inside it, touch rotation is blocked.
 	/// </summary>
-	Rect rect = new Rect(Screen.width-200, 0, 200, 200);
+	Rect blockArea = new Rect(Screen.width-200, 0, 200, 200);
 	
 	
 	public Texture LevelClearedTexture;// for clear level texture
@@ -50,7 +50,7 @@ public class cameraScript : MonoBehaviour {
 	/// Left three quarters of the screen; drags only rotate the camera when the pointer is inside
 	/// it.
 	/// </summary>
-	Rect ntCntn ; // to calculate boundries to rotation, when to rotate camera, 3/4 right
+	Rect rotationArea ; // to calculate boundries to rotation, when to rotate camera, 3/4 right
 	
 	// Use this for initialization
 	void Start () {
@@ -59,7 +59,7 @@ public class cameraScript : MonoBehaviour {
 		AdsManager.SharedObject().HideBanner();
 		isGameOverAd = false;
 	// Built here rather than at the field so it uses the screen size at scene start.
-	ntCntn = new Rect(0f ,0f ,Screen.width * 0.75f, Screen.height);
+	rotationArea = new Rect(0f ,0f ,Screen.width * 0.75f, Screen.height);
 		movment = false;
 	   blockMyCurser = false;
 		// Statics survive scene loads, so every flag and the timer must be reset here or the last
@@ -430,7 +430,7 @@ public class cameraScript : MonoBehaviour {
 	
 	public bool instiateOnetime;
 	public Vector3 pointerLoc;
-	public static bool instiatemyStuff;
+	public static bool pointerShownAgain;
 	bool isGameOverAd;
 	// Update is called once per frame
 	void Update () {
@@ -475,27 +475,27 @@ public class cameraScript : MonoBehaviour {
 		{
 			timeDelay = timeDelay + Time.deltaTime;
 		}
-		if(!destroyMyBall && shooterScript.buttonRelease2)
+		if(!pointerHidden && shooterScript.buttonRelease2)
 		{
-			destroyMyBall = true;
+			pointerHidden = true;
 			pointerNew.SetActive(false);
 		}
 		// The ball's pointer comes back only after a reset request, with timeDelay rounding to 3
 		// and the ball fully stopped.
-		if(shooterScript.resetGame && !instiatemyStuff && Mathf.Round(timeDelay)==3 && target.rigidbody.velocity.magnitude <= 1.3f && (target.rigidbody.velocity).magnitude  == 0)
+		if(shooterScript.resetGame && !pointerShownAgain && Mathf.Round(timeDelay)==3 && target.rigidbody.velocity.magnitude <= 1.3f && (target.rigidbody.velocity).magnitude  == 0)
 		{
-			instiatemyStuff = true;
+			pointerShownAgain = true;
 			shooterScript.resetGame = false;
 			movment = false;
 			pointerNew.SetActive(true);
 		}
 	
 
-		// Despite the name this is the target height: ball height plus the offset.
-		float wantedRotationAngle = target.position.y + height;
+		// The target height: ball height plus the offset.
+		float wantedHeight = target.position.y + height;
         float currentRotationAngle = base.transform.eulerAngles.y;	
         float currentHeight = transform.position.y;
-        currentHeight = Mathf.Lerp(currentHeight,wantedRotationAngle,heightDamping*Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight,wantedHeight,heightDamping*Time.deltaTime);
         
         Quaternion currentRotation = Quaternion.Euler(0,currentRotationAngle,0);
         Vector3 pos = target.position;
@@ -514,7 +514,7 @@ public class cameraScript : MonoBehaviour {
 		Debug.Log("Reset");
 		}
 
-			if(rect.Contains(Input.mousePosition))
+			if(blockArea.Contains(Input.mousePosition))
 			{
 		
 			handler = true;
@@ -537,7 +537,7 @@ public class cameraScript : MonoBehaviour {
          if ( Input.GetTouch(0).phase == TouchPhase.Moved)
          {
          
-		      if(ntCntn.Contains(Input.mousePosition))
+		      if(rotationArea.Contains(Input.mousePosition))
 		 		{    	  
 				
 			 		transform.RotateAround(target.position, Vector3.up,  Input.GetAxis("Mouse X") *2f);
@@ -560,7 +560,7 @@ public class cameraScript : MonoBehaviour {
 	public GameObject tempPointer;
 	public GameObject Originalpointer;
 	
-	public static bool destroyMyBall;
+	public static bool pointerHidden;
 	
 	public GUISkin myskin;
 	

@@ -121,8 +121,8 @@ public class shooterScript : MonoBehaviour {
 				resetGame = true;
 				pressButtonForce = 1;
 				cameraScript.timeDelay = 1;
-				cameraScript.destroyMyBall = false;
-				cameraScript.instiatemyStuff = false;
+				cameraScript.pointerHidden = false;
+				cameraScript.pointerShownAgain = false;
 				cameraScript.blockMyCurser = false;
 				PressTime = 1;
 				once = false;
