@@ -103,21 +103,21 @@ public class cameraScript : MonoBehaviour {
 			highScore = PlayerPrefs.GetFloat("Level2_high_score");
 			if (Gamescore > highScore)
 			{
-				PlayerPrefs.SetFloat("Level2_high_score",this.Gamescore);;
+				PlayerPrefs.SetFloat("Level2_high_score",this.Gamescore);
 			}
 			break;
 		case 3:
 			highScore = PlayerPrefs.GetFloat("Level3_high_score");
 			if (Gamescore > highScore)
 			{
-				PlayerPrefs.SetFloat("Level3_high_score",this.Gamescore);;
+				PlayerPrefs.SetFloat("Level3_high_score",this.Gamescore);
 			}
 			break;
 		case 4:
 			highScore = PlayerPrefs.GetFloat("Level4_high_score");
 			if (Gamescore > highScore)
 			{
-				PlayerPrefs.SetFloat("Level4_high_score",this.Gamescore);;
+				PlayerPrefs.SetFloat("Level4_high_score",this.Gamescore);
 			}
 			break;
 		
@@ -265,7 +265,7 @@ public class cameraScript : MonoBehaviour {
 		
 		// Everything is laid out for 1280x800 and scaled; on a 1920x1080 screen the scale is 1.5
 		// by 1.35.
-		Vector3 guiScale = new Vector3 (((float)Screen.width / 1280.0f), ((float)Screen.height / 800.0f), 1); 
+		Vector3 guiScale = new Vector3 (Screen.width / 1280.0f, Screen.height / 800.0f, 1); 
    		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, guiScale); 
 		GUIStyle labelStyle = new GUIStyle(GUI.skin.label);
 		GUIStyle labelStyle2 = new GUIStyle(GUI.skin.label);
@@ -482,7 +482,7 @@ public class cameraScript : MonoBehaviour {
 		}
 		// The ball's pointer comes back only after a reset request, with timeDelay rounding to 3
 		// and the ball fully stopped.
-		if(shooterScript.resetGame && !pointerShownAgain && Mathf.Round(timeDelay)==3 && target.rigidbody.velocity.magnitude <= 1.3f && (target.rigidbody.velocity).magnitude  == 0)
+		if(shooterScript.resetGame && !pointerShownAgain && Mathf.Round(timeDelay)==3 && target.rigidbody.velocity.magnitude <= 1.3f && target.rigidbody.velocity.magnitude  == 0)
 		{
 			pointerShownAgain = true;
 			shooterScript.resetGame = false;
@@ -493,7 +493,7 @@ public class cameraScript : MonoBehaviour {
 
 		// The target height: ball height plus the offset.
 		float wantedHeight = target.position.y + height;
-        float currentRotationAngle = base.transform.eulerAngles.y;	
+        float currentRotationAngle = transform.eulerAngles.y;	
         float currentHeight = transform.position.y;
         currentHeight = Mathf.Lerp(currentHeight,wantedHeight,heightDamping*Time.deltaTime);
         

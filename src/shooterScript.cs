@@ -49,7 +49,6 @@ public class shooterScript : MonoBehaviour {
 	void OnGUI(){
 		Vector3 scale = new Vector3 (Screen.width / ScreenWidth , Screen.height / ScreenHeight , 1f);
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, scale);
-		GUIStyle style = new GUIStyle( GUI.skin.label);
 		if(!cameraScript.gamePauseButton && nextLevel.loadNextLevel == 0 && cameraScript.GameTime >= 1){
 			
 				
@@ -109,10 +108,9 @@ public class shooterScript : MonoBehaviour {
 	}
 	
 	void Update () {
-		Vector3 v = rigidbody.velocity;
 		// Once a shot is under way and the ball drops to 1.3 or below, it is stopped dead and
 		// every shared flag is reset so the next shot can begin.
-		if(v.magnitude <= 1.3 && once == true){
+		if(rigidbody.velocity.magnitude <= 1.3 && once == true){
 			if(rigidbody.velocity.magnitude != 0){
 				rigidbody.velocity = new Vector3(0,0,0);
 				rigidbody.angularVelocity = Vector3.zero;
