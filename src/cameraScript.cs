@@ -265,7 +265,7 @@ public class cameraScript : MonoBehaviour {
 		
 		// Everything is laid out for 1280x800 and scaled; on a 1920x1080 screen the scale is 1.5
 		// by 1.35.
-		Vector3 guiScale = new Vector3 (Screen.width / 1280.0f, Screen.height / 800.0f, 1); 
+		Vector3 guiScale = new Vector3 (Screen.width / shooterScript.ScreenWidth, Screen.height / shooterScript.ScreenHeight, 1); 
    		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, guiScale); 
 		GUIStyle labelStyle = new GUIStyle(GUI.skin.label);
 		GUIStyle labelStyle2 = new GUIStyle(GUI.skin.label);
@@ -294,7 +294,7 @@ public class cameraScript : MonoBehaviour {
 			gamePauseButton = !gamePauseButton;
 		}
 		if (gamePauseButton){
-			GUI.DrawTexture(new Rect(0,0,1280,800),blackPati);
+			GUI.DrawTexture(new Rect(0,0,shooterScript.ScreenWidth,shooterScript.ScreenHeight),blackPati);
 			GUI.DrawTexture(new Rect(290,220,648,93),LevelPausedTexture);
 			
 			
@@ -346,7 +346,7 @@ public class cameraScript : MonoBehaviour {
 		if(gmeOverBool && !gamePauseButton)
 		{
 			
-			GUI.DrawTexture(new Rect(0,0,1280,800),blackPati);
+			GUI.DrawTexture(new Rect(0,0,shooterScript.ScreenWidth,shooterScript.ScreenHeight),blackPati);
 			GUI.DrawTexture(new Rect(290,250,648,93),gmeOverTexture);// gameover texture
 			
 			if(GUI.Button(new Rect(330,510-65,250,100),string.Empty,myskin.customStyles[33]))// quit
@@ -368,7 +368,7 @@ public class cameraScript : MonoBehaviour {
 			// Time after the hole is accumulated per OnGUI call, which can run several times a
 			// frame, so the two to three second window is approximate.
 			nextLevel.timeAfterhole += Time.deltaTime;
-			GUI.DrawTexture(new Rect(0,0,1280,800),blackPati);
+			GUI.DrawTexture(new Rect(0,0,shooterScript.ScreenWidth,shooterScript.ScreenHeight),blackPati);
 			GUI.DrawTexture(new Rect(290,140,648,93),LevelClearedTexture);
 			// The cleared sound and ad fire once, in the window from two to three seconds after
 			// holing out.

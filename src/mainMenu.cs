@@ -41,7 +41,7 @@ public class mainMenu : MonoBehaviour {
 	void OnGUI() {
 		// All layout below is in a 1280x800 design space scaled to the real screen, so on a
 		// 2560x1600 display a 300-wide button is drawn 600 pixels wide.
-		Vector3 scale = new Vector3 (Screen.width / 1280f , Screen.height / 800f , 1f);
+		Vector3 scale = new Vector3 (Screen.width / shooterScript.ScreenWidth , Screen.height / shooterScript.ScreenHeight , 1f);
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, scale);
 		
 		GUIStyle style = new GUIStyle(GUI.skin.label);
@@ -53,7 +53,7 @@ public class mainMenu : MonoBehaviour {
 		// claim a tap meant for the prompt's.
 		if(ScreenNo == 0 && !IsQuit){
 			
-			GUI.DrawTexture(new Rect(0,0,1280,800),background);
+			GUI.DrawTexture(new Rect(0,0,shooterScript.ScreenWidth,shooterScript.ScreenHeight),background);
 			
 			if(GUI.Button(new Rect(0,0,256,256),string.Empty,skin.customStyles[40])){
 				
@@ -98,7 +98,7 @@ public class mainMenu : MonoBehaviour {
 		}
 		
 		if(ScreenNo == 1){
-			GUI.DrawTexture(new Rect(0,0,1280,800),background1);
+			GUI.DrawTexture(new Rect(0,0,shooterScript.ScreenWidth,shooterScript.ScreenHeight),background1);
 			GUI.DrawTexture(new Rect(370,60,535,126),levelScreen);
 			GUI.DrawTexture(new Rect(150,200,169,159),levelScreenButtonBackground);
 			GUI.DrawTexture(new Rect(340,200,169,159),levelScreenButtonBackground);
@@ -388,7 +388,7 @@ public class mainMenu : MonoBehaviour {
 		}
 		
 		if(ScreenNo == 4){
-			if(GUI.Button(new Rect(0,0,1280,800),string.Empty,skin.customStyles[41])){
+			if(GUI.Button(new Rect(0,0,shooterScript.ScreenWidth,shooterScript.ScreenHeight),string.Empty,skin.customStyles[41])){
 				ScreenNo = 0;
 			}	
 		}
@@ -396,8 +396,8 @@ public class mainMenu : MonoBehaviour {
 			// Drawn last so the prompt covers the screen beneath it, painting the level background
 			// and a dark layer over it.
 			if(IsQuit){
-				GUI.DrawTexture(new Rect(0,0,1280,800),background1);
-				GUI.DrawTexture(new Rect(0,0,1280,800),blackPati);
+				GUI.DrawTexture(new Rect(0,0,shooterScript.ScreenWidth,shooterScript.ScreenHeight),background1);
+				GUI.DrawTexture(new Rect(0,0,shooterScript.ScreenWidth,shooterScript.ScreenHeight),blackPati);
 				GUI.DrawTexture(new Rect(180,170,921,111),quitttt);
 				if(GUI.Button(new Rect(230,350,300,180),string.Empty,skin.customStyles[38])){
 					Application.Quit();	
