@@ -45,7 +45,7 @@ public class cameraScript : MonoBehaviour {
 	public GameObject game;
 	public static bool movment = false;
 	public static bool blockMyCurser = false;
-	public static bool handler;
+	public static bool blockAreaEntered;
 	/// <summary>
 	/// Left three quarters of the screen; drags only rotate the camera when the pointer is inside
 	/// it.
@@ -475,7 +475,7 @@ public class cameraScript : MonoBehaviour {
 		{
 			timeDelay = timeDelay + Time.deltaTime;
 		}
-		if(!pointerHidden && shooterScript.buttonRelease2)
+		if(!pointerHidden && shooterScript.buttonReleased)
 		{
 			pointerHidden = true;
 			pointerNew.SetActive(false);
@@ -517,7 +517,7 @@ public class cameraScript : MonoBehaviour {
 			if(blockArea.Contains(Input.mousePosition))
 			{
 		
-			handler = true;
+			blockAreaEntered = true;
 			blockMyCurser=true;
 			
 			}

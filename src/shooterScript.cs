@@ -7,8 +7,8 @@ public class shooterScript : MonoBehaviour {
 	
 	public GUISkin skin;
 	
-	public static bool buttonRelease1;
-	public static bool buttonRelease2;
+	public static bool buttonHeld;
+	public static bool buttonReleased;
 	
 	public Vector3 point;
 	public Vector3 velocity;
@@ -16,7 +16,7 @@ public class shooterScript : MonoBehaviour {
 	public float force;
 	
 	public static int TotalStokes;
-	public static bool once;
+	public static bool shotUnderWay;
 	public static bool resetGame;
 	
 	public Texture progressbarOuterr;
@@ -37,9 +37,9 @@ public class shooterScript : MonoBehaviour {
 	void Start () {
 		isShot = false;
 		TotalStokes = 0;
-		buttonRelease1 = false;
-		buttonRelease2 = false;
-		once = false;
+		buttonHeld = false;
+		buttonReleased = false;
+		shotUnderWay = false;
 		resetGame = false;
 	}
 	void Awake(){
@@ -65,9 +65,9 @@ public class shooterScript : MonoBehaviour {
 	
 	public void OnTriggerExit(){
 		isShot = false;
-		buttonRelease2 = true;
+		buttonReleased = true;
 		
-		buttonRelease1 = false;
+		buttonHeld = false;
 		
 		move_my_ball_one_time();
 		
@@ -86,8 +86,8 @@ public class shooterScript : MonoBehaviour {
 		
 		// The slider's height is 0.8 of PressTime, so at full power 5 it is 4 units tall.
 		guiSlider.transform.localScale = new Vector3(1,PressTime * .8f,1);
-		if(isShot == true && buttonRelease2 == false && cameraScript.GameTime >= 1){
-			buttonRelease1 = true;
+		if(isShot == true && buttonReleased == false && cameraScript.GameTime >= 1){
+			buttonHeld = true;
 			
 			if(PressTime <= minCheck){
 				PressTime += Time.deltaTime + .1f;
@@ -110,12 +110,12 @@ public class shooterScript : MonoBehaviour {
 	void Update () {
 		// Once a shot is under way and the ball drops to 1.3 or below, it is stopped dead and
 		// every shared flag is reset so the next shot can begin.
-		if(rigidbody.velocity.magnitude <= 1.3 && once == true){
+		if(rigidbody.velocity.magnitude <= 1.3 && shotUnderWay == true){
 			if(rigidbody.velocity.magnitude != 0){
 				rigidbody.velocity = new Vector3(0,0,0);
 				rigidbody.angularVelocity = Vector3.zero;
-				buttonRelease1 = false;
-				buttonRelease2 = false;
+				buttonHeld = false;
+				buttonReleased = false;
 				resetGame = true;
 				pressButtonForce = 1;
 				cameraScript.timeDelay = 1;
@@ -123,7 +123,7 @@ public class shooterScript : MonoBehaviour {
 				cameraScript.pointerShownAgain = false;
 				cameraScript.blockMyCurser = false;
 				PressTime = 1;
-				once = false;
+				shotUnderWay = false;
 			}
 		}
 	}
@@ -145,7 +145,7 @@ public class shooterScript : MonoBehaviour {
 		// The push points from the camera toward the ball in the horizontal plane, scaled by
 		// distance times 1000 times power, so a camera farther away hits harder.
 		rigidbody.AddForce((transform.position.x - c.transform.position.x) *1000 * pressButtonForce, 0 , (transform.position.z - c.transform.position.z)*1000 * pressButtonForce);
-		once = true;
+		shotUnderWay = true;
 		PressTime = 1;
 	}
 }
