@@ -50,7 +50,7 @@ public class cameraScript : MonoBehaviour {
 	/// Left three quarters of the screen; drags only rotate the camera when the pointer is inside
 	/// it.
 	/// </summary>
-	Rect rotationArea ; // to calculate boundries to rotation, when to rotate camera, 3/4 right
+	Rect rotationArea ;
 	
 	// Use this for initialization
 	void Start () {
